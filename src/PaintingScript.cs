@@ -145,6 +145,7 @@ public class PaintingScript : MonoBehaviour
             }
             positionsList.Clear();
             _firstClickDone = false;
+            paintedcomplete = true;
             preDrag = Vector3.zero;
         }
         else
@@ -211,8 +212,8 @@ public class PaintingScript : MonoBehaviour
             {
                 positionsList.Clear();
                 Drawing.positionsList.Clear();
-                // A snapshot is taken only while paintedcomplete is true, and it is set false
-                // right here.
+                // A snapshot is taken once a stroke: paintedcomplete is set false here and back to
+                // true when the stroke ends (LateUpdate).
                 if (paintedcomplete)
                 {
                     GlobalValues.RedoBrushHistory.Clear();

@@ -1,0 +1,33 @@
+// Stand-in for the Google Analytics plug-in: each hit is printed, nothing is sent.
+using UnityEngine;
+
+public class GoogleAnalyticsV3 : MonoBehaviour
+{
+	public void LogScreen(AppViewHitBuilder builder)
+	{
+		Debug.Log("Analytics screen: " + builder.screenName);
+	}
+
+	public void LogEvent(EventHitBuilder builder)
+	{
+		Debug.Log("Analytics event: " + builder.category + " | " + builder.action + " | " + builder.label + " | " + builder.value);
+	}
+}
+
+public class AppViewHitBuilder
+{
+	internal string screenName;
+
+	public AppViewHitBuilder SetScreenName(string name) { screenName = name; return this; }
+}
+
+public class EventHitBuilder
+{
+	internal string category, action, label;
+	internal long value;
+
+	public EventHitBuilder SetEventCategory(string text) { category = text; return this; }
+	public EventHitBuilder SetEventAction(string text) { action = text; return this; }
+	public EventHitBuilder SetEventLabel(string text) { label = text; return this; }
+	public EventHitBuilder SetEventValue(long number) { value = number; return this; }
+}
