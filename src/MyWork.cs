@@ -62,14 +62,16 @@ public class MyWork : MonoBehaviour
 			}
 			else
 			{
-				Sprite sprite = Sprite.Create (www_File.texture, new Rect (0, 0, www_File.texture.width, www_File.texture.height), Vector2.one * 0.5f);
+				// Each read of www_File.texture makes a new texture: read it once.
+				Texture2D texture = www_File.texture;
+				Sprite sprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), Vector2.one * 0.5f);
 				// The file name doubles as the sprite name; reopening and deleting both depend on
 				// it.
 				sprite.name = color_Sprites_Name [i].ToString ();
 				Debug.LogError("SPrite name is "+sprite);
 				StartCoroutine(CreateImagesList(sprite));
 			}
-
+			www_File.Dispose ();
 		}
 		// Shown only after every stored name has been tried.
 		deletebutton.SetActive(true);

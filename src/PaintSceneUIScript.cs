@@ -219,12 +219,13 @@ public class PaintSceneUIScript : MonoBehaviour
 
     /// <summary>
     /// After sharing, the scene is left: a "Blank" picture goes home, and any other picture goes
-    /// back to MyWork or Gallery.
+    /// back to MyWork or Gallery. When sharing fails, the drawing stays open.
     /// </summary>
     public void ShareImage()
     {
 		desolvesprite.MergeImages ();
-    	ShareImage (desolvesprite.ImageToFill.sprite.texture);
+    	if (!ShareImage (desolvesprite.ImageToFill.sprite.texture))
+    		return;
 		if (Application.loadedLevelName == "Blank")
 		{
 			Application.LoadLevel("HomeScene");
@@ -243,9 +244,9 @@ public class PaintSceneUIScript : MonoBehaviour
 
     /// <summary>
     /// Writes a PNG named by the current time to persistentDataPath and sends an ACTION_SEND intent
-    /// pointing at it. Any exception is swallowed, so the calling code still changes scene.
+    /// pointing at it. Any exception is logged and false is returned.
     /// </summary>
-    public void ShareImage(Texture2D texture)
+    public bool ShareImage(Texture2D texture)
     {
         string RATEUS_LINK;
         RATEUS_LINK = GlobalValues.RateUSLink;
@@ -277,9 +278,12 @@ public class PaintSceneUIScript : MonoBehaviour
                     currentActivity.Call("startActivity", intent);
                 }
             }
+            return true;
         }
-        catch
+        catch (Exception e)
         {
+            Debug.LogError("Sharing failed: " + e.Message);
+            return false;
         }
     }
 

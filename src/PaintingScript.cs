@@ -40,7 +40,9 @@ public class PaintingScript : MonoBehaviour
         yield return www;
         if (www.text != null && !www.text.Equals(string.Empty))
         {
-            Sprite spriteTemp = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(1.0f, 1.0f));
+            // Each read of www.texture makes a new texture: read it once.
+            Texture2D wwwTexture = www.texture;
+            Sprite spriteTemp = Sprite.Create(wwwTexture, new Rect(0, 0, wwwTexture.width, wwwTexture.height), new Vector2(1.0f, 1.0f));
             Color[] temp_colors = spriteTemp.texture.GetPixels();
             for (int i = 0; i < temp_colors.Length; i++)
             {
@@ -51,11 +53,13 @@ public class PaintingScript : MonoBehaviour
 
             texture.SetPixels32(spriteTemp.texture.GetPixels32());
             texture.Apply();
+            Destroy(wwwTexture);
         }
         else
         {
             Debug.LogError("Error image not found");
         }
+        www.Dispose();
     }
     void Awake()
     {

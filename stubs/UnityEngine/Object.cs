@@ -25,6 +25,11 @@ namespace UnityEngine
 			return (T)(Object)((GameObject)(Object)original).Copy();
 		}
 
+		/// <summary>
+		/// Called on textures only; they hold nothing outside managed memory here, so nothing is released.
+		/// </summary>
+		public static void Destroy(Object obj) { }
+
 		public override string ToString()
 		{
 			return name + " (" + GetType().FullName + ")";

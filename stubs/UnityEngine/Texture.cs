@@ -140,7 +140,7 @@ namespace UnityEngine
 	/// <summary>
 	/// Reads a file:// address at once; text is "" when the file is missing.
 	/// </summary>
-	public class WWW
+	public class WWW : IDisposable
 	{
 		public string text = "";
 		byte[] bytes;
@@ -156,5 +156,7 @@ namespace UnityEngine
 		}
 
 		public Texture2D texture { get { return Texture2D.ReadPNG(bytes); } }
+
+		public void Dispose() { bytes = null; }
 	}
 }
