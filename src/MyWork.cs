@@ -51,7 +51,7 @@ public class MyWork : MonoBehaviour
 	
 			string link = "file://" + Application.persistentDataPath + "/MyWork/";
 			
-			WWW www_File = new WWW (link + color_Sprites_Name [i].ToString ());
+			WWW www_File = new WWW (link + color_Sprites_Name [i]);
 			
 			// Waits for the file read to finish before its text or texture is used.
 			yield return www_File;
@@ -67,7 +67,7 @@ public class MyWork : MonoBehaviour
 				Sprite sprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), Vector2.one * 0.5f);
 				// The file name doubles as the sprite name; reopening and deleting both depend on
 				// it.
-				sprite.name = color_Sprites_Name [i].ToString ();
+				sprite.name = color_Sprites_Name [i];
 				Debug.LogError("SPrite name is "+sprite);
 				StartCoroutine(CreateImagesList(sprite));
 			}
@@ -80,7 +80,7 @@ public class MyWork : MonoBehaviour
     IEnumerator CreateImagesList(Sprite sprite)
      {
 	
-		GameObject go = Instantiate (list_child_Prefab) as GameObject;
+		GameObject go = Instantiate (list_child_Prefab);
 		
 		yield return go;
 		

@@ -248,15 +248,12 @@ public class PaintSceneUIScript : MonoBehaviour
     /// </summary>
     public bool ShareImage(Texture2D texture)
     {
-        string RATEUS_LINK;
-        RATEUS_LINK = GlobalValues.RateUSLink;
         string Example = "This Game is Awsome Play it and show your best art.";
         try
         {
             byte[] texture2 = texture.EncodeToPNG();
             // save texture on device
             string path = System.IO.Path.Combine(Application.persistentDataPath, DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
-            System.IO.File.WriteAllBytes(path, texture.EncodeToPNG());
             System.IO.File.WriteAllBytes(path, texture2);
 
             using (AndroidJavaClass aj = new AndroidJavaClass("android.content.Intent"))
@@ -269,7 +266,7 @@ public class PaintSceneUIScript : MonoBehaviour
                     intent.Call<AndroidJavaObject>("putExtra", aj.GetStatic<string>("EXTRA_STREAM"), uriObject);
                 }
                 intent.Call<AndroidJavaObject>("setType", "text/plain");
-                intent.Call<AndroidJavaObject>("putExtra", aj.GetStatic<string>("EXTRA_TEXT"), string.Empty + Example + "\n" + RATEUS_LINK);
+                intent.Call<AndroidJavaObject>("putExtra", aj.GetStatic<string>("EXTRA_TEXT"), Example + "\n" + GlobalValues.RateUSLink);
                 intent.Call<AndroidJavaObject>("putExtra", aj.GetStatic<string>("EXTRA_SUBJECT"), "SUBJECT");
                 intent.Call<AndroidJavaObject>("setType", "image/jpeg");
                 using (AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
@@ -382,7 +379,7 @@ public class PaintSceneUIScript : MonoBehaviour
 
             if (GlobalValues.UndoBrushHistory.Count >= 1)
             {
-                Color32[] previousColors = (Color32[])GlobalValues.UndoBrushHistory[GlobalValues.UndoBrushHistory.Count - 1];
+                Color32[] previousColors = GlobalValues.UndoBrushHistory[GlobalValues.UndoBrushHistory.Count - 1];
                 // The current pixels go onto the redo list before the snapshot is restored, so
                 // redo can return to this state.
                 GlobalValues.RedoBrushHistory.Add(paintScript.texture.GetPixels32());
@@ -409,7 +406,7 @@ public class PaintSceneUIScript : MonoBehaviour
 
             if (GlobalValues.RedoBrushHistory.Count >= 1)
             {
-                Color32[] previousColors = (Color32[])GlobalValues.RedoBrushHistory[GlobalValues.RedoBrushHistory.Count - 1];
+                Color32[] previousColors = GlobalValues.RedoBrushHistory[GlobalValues.RedoBrushHistory.Count - 1];
                 // Mirrors undo: the current pixels are pushed onto the undo list before the redo
                 // snapshot is applied.
                 GlobalValues.UndoBrushHistory.Add(paintScript.texture.GetPixels32());
