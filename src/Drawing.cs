@@ -38,7 +38,7 @@ public class Drawing
 	
 	public static void Eraser(Vector2 from,Vector2 to,float Rad, Texture2D tex)
 	{
-		textureTemp = PixelPaintBrush.PaintOutBoundryLine (from, to, Rad, new Color(1,1,1,1), 100, tex,false);
+		textureTemp = PixelPaintBrush.PaintOutBoundryLine (from, to, Rad, Color.white, 100, tex,false);
 	}
 	
 

@@ -345,7 +345,7 @@ public class PaintSceneUIScript : MonoBehaviour
             }
             else
             {
-                brush_Size_Images[i].transform.parent.GetComponent<Image>().color = new Color(0, 0, 0, 0);
+                brush_Size_Images[i].transform.parent.GetComponent<Image>().color = Color.clear;
             }
         }
     }

@@ -42,7 +42,7 @@ public class PaintingScript : MonoBehaviour
         {
             // Each read of www.texture makes a new texture: read it once.
             Texture2D wwwTexture = www.texture;
-            Sprite spriteTemp = Sprite.Create(wwwTexture, new Rect(0, 0, wwwTexture.width, wwwTexture.height), new Vector2(1.0f, 1.0f));
+            Sprite spriteTemp = Sprite.Create(wwwTexture, new Rect(0, 0, wwwTexture.width, wwwTexture.height), Vector2.one);
             Color[] temp_colors = spriteTemp.texture.GetPixels();
             for (int i = 0; i < temp_colors.Length; i++)
             {
