@@ -29,7 +29,7 @@ public class PaintSceneUIScript : MonoBehaviour
     PaintingScript paintScript;
     public SpriteRenderer PaintTextureSprite;
     Texture2D texture;
-    public static int cunt=0;
+    public static int count=0;
 	
     public Image[] brush_Size_Images;
     public Image[] BrushImages;
@@ -38,7 +38,7 @@ public class PaintSceneUIScript : MonoBehaviour
 
 	public Image ShareImagePanelImage;
 
-    AddBanner adbaner;
+    AddBanner adBanner;
 
 
     void Awake()
@@ -46,8 +46,8 @@ public class PaintSceneUIScript : MonoBehaviour
         Debug.Log(Application.loadedLevelName);
         // The banner object is looked up by name, so the scene must contain an object called
         // "add_Banner". The interstitial is requested here because GoBack later tries to show it.
-        adbaner = GameObject.Find("add_Banner").GetComponent<AddBanner>();
-        adbaner.Requestinter ();
+        adBanner = GameObject.Find("add_Banner").GetComponent<AddBanner>();
+        adBanner.Requestinter ();
         eraseDialog.SetActive(false);
         GlobalValues.currentColor = Color.red;
     }
@@ -248,13 +248,13 @@ public class PaintSceneUIScript : MonoBehaviour
     /// </summary>
     public bool ShareImage(Texture2D texture)
     {
-        string Example = "This Game is Awsome Play it and show your best art.";
+        string shareText = "This Game is Awsome Play it and show your best art.";
         try
         {
-            byte[] texture2 = texture.EncodeToPNG();
+            byte[] pngBytes = texture.EncodeToPNG();
             // save texture on device
             string path = System.IO.Path.Combine(Application.persistentDataPath, DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
-            System.IO.File.WriteAllBytes(path, texture2);
+            System.IO.File.WriteAllBytes(path, pngBytes);
 
             using (AndroidJavaClass aj = new AndroidJavaClass("android.content.Intent"))
             using (AndroidJavaObject intent = new AndroidJavaObject("android.content.Intent"))
@@ -266,7 +266,7 @@ public class PaintSceneUIScript : MonoBehaviour
                     intent.Call<AndroidJavaObject>("putExtra", aj.GetStatic<string>("EXTRA_STREAM"), uriObject);
                 }
                 intent.Call<AndroidJavaObject>("setType", "text/plain");
-                intent.Call<AndroidJavaObject>("putExtra", aj.GetStatic<string>("EXTRA_TEXT"), Example + "\n" + GlobalValues.RateUSLink);
+                intent.Call<AndroidJavaObject>("putExtra", aj.GetStatic<string>("EXTRA_TEXT"), shareText + "\n" + GlobalValues.RateUSLink);
                 intent.Call<AndroidJavaObject>("putExtra", aj.GetStatic<string>("EXTRA_SUBJECT"), "SUBJECT");
                 intent.Call<AndroidJavaObject>("setType", "image/jpeg");
                 using (AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
@@ -424,7 +424,7 @@ public class PaintSceneUIScript : MonoBehaviour
         // A failure while showing the ad is caught, so leaving the scene never depends on the ad.
         try
         {
-            adbaner.ShowInterstital();
+            adBanner.ShowInterstital();
         }
         catch (Exception)
         {

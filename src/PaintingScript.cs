@@ -92,21 +92,21 @@ public class PaintingScript : MonoBehaviour
 
     void Start()
     {
-        Color[] tem_colrs = this.texture.GetPixels();
+        Color[] temp_colors = this.texture.GetPixels();
 		if (GlobalValues.previousScene.Equals ("MyWork")) 
 		{
 			// Saved pixels from MyWork must hold exactly width × height entries for SetPixels to
 			// accept them.
-			tem_colrs = GlobalValues.myWorkPixels;
+			temp_colors = GlobalValues.myWorkPixels;
 		}
 		else
 		{
-			for (int i = 0; i < tem_colrs.Length; i++)
+			for (int i = 0; i < temp_colors.Length; i++)
 			{
-				tem_colrs[i] = Color.white;
+				temp_colors[i] = Color.white;
 			}
 		}
-        this.texture.SetPixels(tem_colrs);
+        this.texture.SetPixels(temp_colors);
 
         brushIndex = 0;
         brush.SetTexture(texture);
@@ -134,17 +134,17 @@ public class PaintingScript : MonoBehaviour
             // pure white. resetTextureColors keeps this from repeating every frame.
             if (!resetTextureColors)
             {
-                Color32[] col = texture.GetPixels32();
-                for (int i = 0; i < col.Length; i++)
+                Color32[] pixels = texture.GetPixels32();
+                for (int i = 0; i < pixels.Length; i++)
                 {
-                    if (col[i].r == 254 && col[i].g == 254 && col[i].b == 254)
+                    if (pixels[i].r == 254 && pixels[i].g == 254 && pixels[i].b == 254)
                     {
-                        col[i] = new Color32(255, 255, 255, 255);
+                        pixels[i] = new Color32(255, 255, 255, 255);
                     }
 
                 }
                 resetTextureColors = true;
-                texture.SetPixels32(col);
+                texture.SetPixels32(pixels);
                 texture.Apply();
             }
             positionsList.Clear();
@@ -171,16 +171,16 @@ public class PaintingScript : MonoBehaviour
 
     void FloodFilling()
     {
-        Color colorpath;
-        Vector2 pains = Input.mousePosition;
+        Color pixelColor;
+        Vector2 pixel = Input.mousePosition;
         GlobalValues.BtnDownPaintDisable = true;
-        if (SpriteProperties.GetSpritePixelColorUnderMousePointer(spriteRenderer, out colorpath, out pains, gameObject))
+        if (SpriteProperties.GetSpritePixelColorUnderMousePointer(spriteRenderer, out pixelColor, out pixel, gameObject))
         {
-            Debug.Log(colorpath);
+            Debug.Log(pixelColor);
             Debug.Log(Color.black);
             // Tapping a black pixel skips the undo snapshot, though the fill call below still
             // runs. Any other tap clears redo and saves a snapshot.
-            if (colorpath.r == Color.black.r && colorpath.g == Color.black.g && colorpath.b == Color.black.b)
+            if (pixelColor.r == Color.black.r && pixelColor.g == Color.black.g && pixelColor.b == Color.black.b)
             {
                 Debug.Log("Color Match");
             }
@@ -190,7 +190,7 @@ public class PaintingScript : MonoBehaviour
                 GlobalValues.UndoBrushHistory.Add(texture.GetPixels32());
             }
 
-            texture.FloodFillArea((int)pains.x, (int)pains.y, GlobalValues.currentColor);
+            texture.FloodFillArea((int)pixel.x, (int)pixel.y, GlobalValues.currentColor);
             texture.Apply();
         }
         else
